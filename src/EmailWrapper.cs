@@ -52,9 +52,9 @@ namespace ServiceTerminator1
         }
         
         string EmailFromAddress =               "no-reply@mailer.example";
-        string EmailSMTPClient =                "just125.justhost.com";
+        string EmailSMTPClient =                System.Environment.GetEnvironmentVariable("EmailSMTPClient") ?? "just125.justhost.com";
         string EmailNetworkCredentialsAddress = "no-reply@mailer.example";
-        string EmailNetworkCredentialsPassword= "<SMTP_PASSWORD>";
+        string EmailNetworkCredentialsPassword= System.Environment.GetEnvironmentVariable("EmailNetworkCredentialsPassword");
         int    EmailPort = 587;
     }
     }

@@ -12,7 +12,7 @@ namespace ServiceTerminator1
             {
                 // The send runs on a pool thread and the method returns without waiting, so the
                 // caller never blocks on the mail server.
-                var task = Task.Factory.StartNew(() =>
+                Task.Factory.StartNew(() =>
                 {
                     using (var tempMessage = new MailMessage())
                     {

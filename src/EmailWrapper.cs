@@ -57,4 +57,4 @@ namespace ServiceTerminator1
         string EmailNetworkCredentialsPassword= System.Environment.GetEnvironmentVariable("EmailNetworkCredentialsPassword");
         int    EmailPort = 587;
     }
-    }
+}
